@@ -145,7 +145,7 @@ namespace ConfigurationWizard
 	/// <summary>
 	/// Members are positional from 0: none is 0 and merchandisingServer is 3.
 	/// </summary>
-	enum CtxAccountUpdaterType
+	enum GalretiaAccountUpdaterType
 	{
 		none,
 		obrotro,

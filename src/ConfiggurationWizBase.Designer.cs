@@ -86,6 +86,7 @@ namespace ConfigurationWizard
             // waittimer
             // 
             this.waittimer.Interval = 120000;
+            this.waittimer.Tick += new System.EventHandler(this.waittimer_Tick);
             // 
             // bottompanel
             // 

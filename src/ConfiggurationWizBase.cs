@@ -769,7 +769,7 @@ namespace ConfigurationWizard
         /// </summary>
         private void donotShowCheckbox_CheckedChanged(object sender, EventArgs e)
         { 
-            using (RegistryKey key = Registry.CurrentUser.OpenSubKey("Software\\\\Obrotro\\\\Receiver", true))
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey("Software\\Obrotro\\Receiver", true))
             {
                 if (key != null)
                 {

@@ -1,0 +1,155 @@
+using System.Windows.Forms;
+using ConfigurationWizard.Resource;
+using Microsoft.Win32;
+using Xunit;
+
+namespace ConfigurationWizard.Tests
+{
+    public class CloseTests
+    {
+        private const int CONFIGWIZ_CLOSE = 1224;
+        private const int CONFIGWIZ_UNREGISTER = 1226;
+        private const int CONFIGWIZ_PROGRESS = 1228;
+        private const int CONFIGWIZ_REBOOT_REQUIRED = 1230;
+        private const int CONFIGWIZ_UPDATER_ERROR = 1232;
+
+        [Fact]
+        public void CancelClosesAndTurnsFirstUseOff()
+        {
+            Wizard.SetReceiverValue("EnableFTU", 1);
+            using (ConfiggurationWizBase wizard = Wizard.Open())
+            {
+                Wizard.Add(wizard, "someone@example.com");
+                Wizard.Find<Button>(wizard, "Cancelbutton").PerformClick();
+                Assert.True(wizard.IsDisposed);
+                Assert.Equal(0, Wizard.ReceiverValue("EnableFTU"));
+            }
+        }
+
+        [Fact]
+        public void ClosingTheWindowAsksReceiverToCancelItsAuthDialog()
+        {
+            Wizard.SetReceiverValue("EnableFTU", 1);
+            using (ReceiverWindow receiver = new ReceiverWindow())
+            using (ConfiggurationWizBase wizard = Wizard.Open())
+            {
+                receiver.Show();
+                wizard.Close();
+                Assert.True(Wizard.PumpUntil(() => receiver.CancelRequests > 0));
+                Assert.Equal(1, receiver.CancelRequests);
+                Assert.Equal(0, Wizard.ReceiverValue("EnableFTU"));
+            }
+        }
+
+        [Theory]
+        [InlineData(CONFIGWIZ_CLOSE)]
+        [InlineData(CONFIGWIZ_UNREGISTER)]
+        public void ReceiverClosesTheWizard(int message)
+        {
+            using (ConfiggurationWizBase wizard = Wizard.Open())
+            {
+                Wizard.Post(wizard, message, 0);
+                Assert.True(Wizard.PumpUntil(() => wizard.IsDisposed));
+            }
+        }
+
+        [Fact]
+        public void ProgressMovesTheBarAndCompletesThePage()
+        {
+            using (ConfiggurationWizBase wizard = Wizard.Open())
+            {
+                wizard.PageChain.PageTobeskiped(WizardPageType.AccountInfo);
+                wizard.NextPage();
+                ProgressBar bar = Wizard.Find<ProgressBar>(wizard, "progressBar");
+                Wizard.Post(wizard, CONFIGWIZ_PROGRESS, 40);
+                Assert.True(Wizard.PumpUntil(() => bar.Value == 40));
+                Assert.Equal(WizardPageType.Progress, Wizard.CurrentPage(wizard));
+
+                Wizard.Post(wizard, CONFIGWIZ_PROGRESS, 100);
+                Assert.True(Wizard.PumpUntil(() => wizard.IsDisposed));
+                Assert.Equal(100, bar.Value);
+                Assert.Equal(WizardPageType.Finish, Wizard.CurrentPage(wizard));
+            }
+        }
+
+        [Fact]
+        public void UpdaterErrorOnProgressFinishesWithTheWarning()
+        {
+            using (ConfiggurationWizBase wizard = Wizard.Open())
+            {
+                Label finishMessage = Wizard.Find<Label>(wizard, "FinishMessage");
+                wizard.PageChain.PageTobeskiped(WizardPageType.AccountInfo);
+                wizard.NextPage();
+                Wizard.Post(wizard, CONFIGWIZ_UPDATER_ERROR, 1);
+                Assert.True(Wizard.PumpUntil(() => wizard.IsDisposed));
+                Assert.Equal(FTUResource.FinishWarningMain, finishMessage.Text);
+            }
+        }
+
+        [Fact]
+        public void FinishOffersRestartWhenARestartIsPendingThenCloses()
+        {
+            using (ConfiggurationWizBase wizard = Wizard.Open("StartedByReceiver"))
+            {
+                Button next = Wizard.Find<Button>(wizard, "NextButton");
+                Button cancel = Wizard.Find<Button>(wizard, "Cancelbutton");
+                Wizard.Post(wizard, CONFIGWIZ_REBOOT_REQUIRED, 1);
+                Assert.True(Wizard.PumpUntil(() => wizard.isRebootRequired));
+                Wizard.Add(wizard, "https://store.example.net/Obrotro/Stores/Main");
+                Assert.True(Wizard.PumpUntil(() => wizard.IsDisposed));
+                Assert.Equal(WizardPageType.Finish, Wizard.CurrentPage(wizard));
+                Assert.Equal(FTUResource.RestartButtonText, next.Text);
+                Assert.Equal(FTUResource.PostponeButtonText, cancel.Text);
+            }
+        }
+
+        [Fact]
+        public void RestartWritesRunOnceAndRestarts()
+        {
+            const string runOnce = @"Software\Microsoft\Windows\CurrentVersion\RunOnce";
+            using (RegistryKey dazzle = Registry.LocalMachine.CreateSubKey(@"Software\Obrotro\Dazzle"))
+            {
+                dazzle.SetValue("Launcher", @"C:\Program Files\Obrotro\SelfService.exe");
+            }
+            try
+            {
+                using (ConfiggurationWizBase wizard = Wizard.Open())
+                {
+                    FinishPage finish = (FinishPage)wizard.PageChain.PageChain[(int)WizardPageType.Finish];
+                    Assert.True(finish.processNext());
+                    Assert.True(wizard.IsDisposed);
+                    using (RegistryKey key = Registry.CurrentUser.OpenSubKey(runOnce))
+                    {
+                        Assert.Equal(@"C:\Program Files\Obrotro\SelfService.exe -showAppPicker", key.GetValue("SelfService.exe"));
+                    }
+                }
+            }
+            finally
+            {
+                Registry.LocalMachine.DeleteSubKeyTree(@"Software\Obrotro\Dazzle");
+                Registry.CurrentUser.DeleteSubKeyTree(runOnce, false);
+            }
+        }
+
+        /// <summary>The Receiver client's message window, as the wizard looks it up by name.</summary>
+        private class ReceiverWindow : Form
+        {
+            private static readonly int CancelAuthDialogMsg = (int)NativeMethods.RegisterWindowMessage("CancelAuthDialogMsg");
+            public int CancelRequests;
+
+            public ReceiverWindow()
+            {
+                Text = "ReceiverMessageWindow";
+            }
+
+            protected override void WndProc(ref Message m)
+            {
+                if (m.Msg == CancelAuthDialogMsg)
+                {
+                    CancelRequests++;
+                }
+                base.WndProc(ref m);
+            }
+        }
+    }
+}
