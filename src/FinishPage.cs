@@ -142,19 +142,6 @@ namespace ConfigurationWizard
             // cancel.
             Process.Start("shutdown.exe", "-r -t 00");
         }
-        /// <summary>
-        /// If this page's Load event fires, it hides itself, notifies clients and closes the
-        /// wizard.
-        /// </summary>
-        private void FinishPage_Load(object sender, EventArgs e)
-        {
-            this.Hide();
-
-            if (processCancel() == true)
-                ParentWizardForm.handleClose();
-
-        }
-
         protected override void Dispose(bool disposing)
         {
             if (disposing && components != null)
@@ -223,7 +210,6 @@ namespace ConfigurationWizard
             this.Margin = new Padding(4);
             this.MaximumSize = new Size(485, 325);
             this.Name = "FinishPage";
-            this.Load += new EventHandler(this.FinishPage_Load);
             this.Controls.SetChildIndex(this.FinishMessage, 0);
             this.Controls.SetChildIndex(this.FinishImage, 0);
             this.Controls.SetChildIndex(this.warningDes, 0);

@@ -12,12 +12,21 @@ namespace ConfigurationWizard.Tests
         [Fact]
         public void EmailWithOneAccountTrustsItAndFinishes()
         {
+            Wizard.SetReceiverValue("EnableFTU", 1);
             using (ConfiggurationWizBase wizard = Wizard.Open())
             {
+                Button done = Wizard.Find<Button>(wizard, "Cancelbutton");
                 Wizard.Add(wizard, "someone@example.com");
-                Assert.True(Wizard.PumpUntil(() => wizard.IsDisposed));
+                Assert.True(Wizard.PumpUntil(() => Wizard.CurrentPage(wizard) == WizardPageType.Finish));
                 Assert.Equal("acc-one", wizard.selectedAccount.id);
-                Assert.Equal(WizardPageType.Finish, Wizard.CurrentPage(wizard));
+                Assert.False(wizard.IsDisposed);
+                Assert.Equal(FTUResource.FinishMessage, Wizard.Find<Label>(wizard, "FinishMessage").Text);
+                Assert.Equal(FTUResource.Finish, done.Text);
+                Assert.False(Wizard.Find<Button>(wizard, "NextButton").Visible);
+
+                Assert.Equal(Wizard.ClientsNotified, Wizard.StandardError(done.PerformClick));
+                Assert.True(wizard.IsDisposed);
+                Assert.Equal(0, Wizard.ReceiverValue("EnableFTU"));
             }
         }
 
@@ -27,7 +36,7 @@ namespace ConfigurationWizard.Tests
             using (ConfiggurationWizBase wizard = Wizard.Open())
             {
                 Wizard.Add(wizard, "someone@partial.example");
-                Assert.True(Wizard.PumpUntil(() => wizard.IsDisposed));
+                Assert.True(Wizard.PumpUntil(() => Wizard.CurrentPage(wizard) == WizardPageType.Finish));
                 Assert.Equal(new[] { "part-one" }, wizard.discoveredAccounts.Select(account => account.id));
             }
         }
@@ -49,23 +58,24 @@ namespace ConfigurationWizard.Tests
 
                 accounts.SelectedIndex = 1;
                 next.PerformClick();
-                Assert.True(Wizard.PumpUntil(() => wizard.IsDisposed));
-                Assert.Equal("org-dev", wizard.selectedAccount.id);
                 Assert.Equal(WizardPageType.Finish, Wizard.CurrentPage(wizard));
+                Assert.Equal("org-dev", wizard.selectedAccount.id);
             }
         }
 
-        [Theory]
-        [InlineData(null, WizardPageType.Start)]
-        [InlineData("StartedByReceiver", WizardPageType.Finish)]
-        public void StoreUrlIsAddedAndTheWizardCloses(string argument, WizardPageType lastPage)
+        [Fact]
+        public void StoreUrlIsAddedAndTheWizardCloses()
         {
             Wizard.SetReceiverValue("EnableFTU", 1);
-            using (ConfiggurationWizBase wizard = Wizard.Open(argument))
+            using (ConfiggurationWizBase wizard = Wizard.Open())
             {
-                Wizard.Add(wizard, "https://store.example.net/Obrotro/Stores/Main");
-                Assert.True(Wizard.PumpUntil(() => wizard.IsDisposed));
-                Assert.Equal(lastPage, Wizard.CurrentPage(wizard));
+                string errors = Wizard.StandardError(() =>
+                {
+                    Wizard.Add(wizard, "https://store.example.net/Obrotro/Stores/Main");
+                    Assert.True(Wizard.PumpUntil(() => wizard.IsDisposed));
+                });
+                Assert.Equal(Wizard.ClientsNotified, errors);
+                Assert.Equal(WizardPageType.Start, Wizard.CurrentPage(wizard));
                 Assert.Equal(0, Wizard.ReceiverValue("EnableFTU"));
             }
         }
@@ -98,7 +108,7 @@ namespace ConfigurationWizard.Tests
                 Assert.Equal(FTUResource.ResourceManager.GetString(message), Wizard.Find<Label>(wizard, "messageLabel").Text);
 
                 Wizard.Add(wizard, "someone@example.com");
-                Assert.True(Wizard.PumpUntil(() => wizard.IsDisposed));
+                Assert.True(Wizard.PumpUntil(() => Wizard.CurrentPage(wizard) == WizardPageType.Finish));
             }
         }
 

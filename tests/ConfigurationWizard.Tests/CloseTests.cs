@@ -66,9 +66,8 @@ namespace ConfigurationWizard.Tests
                 Assert.Equal(WizardPageType.Progress, Wizard.CurrentPage(wizard));
 
                 Wizard.Post(wizard, CONFIGWIZ_PROGRESS, 100);
-                Assert.True(Wizard.PumpUntil(() => wizard.IsDisposed));
+                Assert.True(Wizard.PumpUntil(() => Wizard.CurrentPage(wizard) == WizardPageType.Finish));
                 Assert.Equal(100, bar.Value);
-                Assert.Equal(WizardPageType.Finish, Wizard.CurrentPage(wizard));
             }
         }
 
@@ -81,46 +80,42 @@ namespace ConfigurationWizard.Tests
                 wizard.PageChain.PageTobeskiped(WizardPageType.AccountInfo);
                 wizard.NextPage();
                 Wizard.Post(wizard, CONFIGWIZ_UPDATER_ERROR, 1);
-                Assert.True(Wizard.PumpUntil(() => wizard.IsDisposed));
+                Assert.True(Wizard.PumpUntil(() => Wizard.CurrentPage(wizard) == WizardPageType.Finish));
                 Assert.Equal(FTUResource.FinishWarningMain, finishMessage.Text);
             }
         }
 
-        [Fact]
-        public void FinishOffersRestartWhenARestartIsPendingThenCloses()
-        {
-            using (ConfiggurationWizBase wizard = Wizard.Open("StartedByReceiver"))
-            {
-                Button next = Wizard.Find<Button>(wizard, "NextButton");
-                Button cancel = Wizard.Find<Button>(wizard, "Cancelbutton");
-                Wizard.Post(wizard, CONFIGWIZ_REBOOT_REQUIRED, 1);
-                Assert.True(Wizard.PumpUntil(() => wizard.isRebootRequired));
-                Wizard.Add(wizard, "https://store.example.net/Obrotro/Stores/Main");
-                Assert.True(Wizard.PumpUntil(() => wizard.IsDisposed));
-                Assert.Equal(WizardPageType.Finish, Wizard.CurrentPage(wizard));
-                Assert.Equal(FTUResource.RestartButtonText, next.Text);
-                Assert.Equal(FTUResource.PostponeButtonText, cancel.Text);
-            }
-        }
-
-        [Fact]
-        public void RestartWritesRunOnceAndRestarts()
+        [Theory]
+        [InlineData("NextButton", true)]
+        [InlineData("Cancelbutton", false)]
+        public void PendingRestartIsOfferedAndRestartOrPostponeCloses(string button, bool restarts)
         {
             const string runOnce = @"Software\Microsoft\Windows\CurrentVersion\RunOnce";
+            const string restartAsked = "shutdown.exe stand-in: restart asked for (-r -t 00), not done\n";
             using (RegistryKey dazzle = Registry.LocalMachine.CreateSubKey(@"Software\Obrotro\Dazzle"))
             {
                 dazzle.SetValue("Launcher", @"C:\Program Files\Obrotro\SelfService.exe");
             }
             try
             {
-                using (ConfiggurationWizBase wizard = Wizard.Open())
+                using (ConfiggurationWizBase wizard = Wizard.Open("StartedByReceiver"))
                 {
-                    FinishPage finish = (FinishPage)wizard.PageChain.PageChain[(int)WizardPageType.Finish];
-                    Assert.True(finish.processNext());
+                    Button next = Wizard.Find<Button>(wizard, "NextButton");
+                    Button cancel = Wizard.Find<Button>(wizard, "Cancelbutton");
+                    Wizard.Post(wizard, CONFIGWIZ_REBOOT_REQUIRED, 1);
+                    Assert.True(Wizard.PumpUntil(() => wizard.isRebootRequired));
+                    Wizard.Add(wizard, "https://store.example.net/Obrotro/Stores/Main");
+                    Assert.True(Wizard.PumpUntil(() => Wizard.CurrentPage(wizard) == WizardPageType.Finish));
+                    Assert.Equal(FTUResource.RestartButtonText, next.Text);
+                    Assert.Equal(FTUResource.PostponeButtonText, cancel.Text);
+                    Assert.Equal(FTUResource.RestartRequiredText, Wizard.Find<Label>(wizard, "warningDes").Text);
+
+                    string errors = Wizard.StandardError(Wizard.Find<Button>(wizard, button).PerformClick, restarts ? restartAsked : null);
                     Assert.True(wizard.IsDisposed);
+                    Assert.Equal(Wizard.ClientsNotified + (restarts ? restartAsked : ""), errors);
                     using (RegistryKey key = Registry.CurrentUser.OpenSubKey(runOnce))
                     {
-                        Assert.Equal(@"C:\Program Files\Obrotro\SelfService.exe -showAppPicker", key.GetValue("SelfService.exe"));
+                        Assert.Equal(restarts ? @"C:\Program Files\Obrotro\SelfService.exe -showAppPicker" : null, key?.GetValue("SelfService.exe"));
                     }
                 }
             }

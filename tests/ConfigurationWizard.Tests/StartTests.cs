@@ -36,7 +36,7 @@ namespace ConfigurationWizard.Tests
                 Label finishMessage = Wizard.Find<Label>(wizard, "FinishMessage");
                 Assert.Equal(FTUResource.Add_Account, wizard.Text);
                 Wizard.Add(wizard, "someone@example.com");
-                Assert.True(Wizard.PumpUntil(() => wizard.IsDisposed));
+                Assert.True(Wizard.PumpUntil(() => Wizard.CurrentPage(wizard) == WizardPageType.Finish));
                 Assert.Equal(FTUResource.FinisMessageForAddAccount, finishMessage.Text);
             }
         }

@@ -1,6 +1,7 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Runtime.InteropServices;
 using System.Threading;
 using System.Windows.Forms;
 using Microsoft.Win32;
@@ -14,6 +15,7 @@ namespace ConfigurationWizard.Tests
     internal static class Wizard
     {
         internal const string ReceiverKey = @"Software\Obrotro\Receiver";
+        internal const string ClientsNotified = "ConfigurationWizardPlugin stand-in: clients notified\n";
 
         static Wizard()
         {
@@ -56,6 +58,49 @@ namespace ConfigurationWizard.Tests
             }
             return done();
         }
+
+        /// <summary>
+        /// Runs the action with standard error (where the stand-ins, and the programs that the wizard
+        /// starts, write) going to a file, waits for the text awaited where one is given, and returns
+        /// what was written.
+        /// </summary>
+        internal static string StandardError(Action action, string awaited = null)
+        {
+            const int O_WRONLY = 0x1, O_CREAT = 0x40, O_TRUNC = 0x200;
+            string path = Path.GetTempFileName();
+            int saved = dup(2);
+            int file = open(path, O_WRONLY | O_CREAT | O_TRUNC, 0x180);
+            dup2(file, 2);
+            close(file);
+            try
+            {
+                action();
+                if (awaited != null)
+                {
+                    PumpUntil(() => File.ReadAllText(path).Contains(awaited));
+                }
+            }
+            finally
+            {
+                dup2(saved, 2);
+                close(saved);
+            }
+            string written = File.ReadAllText(path);
+            File.Delete(path);
+            return written;
+        }
+
+        [DllImport("libc")]
+        private static extern int dup(int fd);
+
+        [DllImport("libc")]
+        private static extern int dup2(int fd, int target);
+
+        [DllImport("libc")]
+        private static extern int open(string path, int flags, int mode);
+
+        [DllImport("libc")]
+        private static extern int close(int fd);
 
         internal static T Find<T>(Control parent, string name) where T : Control
         {
