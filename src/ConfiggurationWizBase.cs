@@ -400,18 +400,18 @@ namespace ConfigurationWizard
 
                 else if (m.Msg == CONFIGWIZ_RESPONSE)
                 {
-                    string str = Marshal.PtrToStringUni(new IntPtr(m.LParam.ToInt32()));
+                    string str = Marshal.PtrToStringUni(m.LParam);
                     handleAccountInfo(str);
                 }
 
                 else if (m.Msg == CONFIGWIZ_COMPANY_NAME)
                 {
-                    IntPtr str = new IntPtr(m.LParam.ToInt32());
+                    IntPtr str = m.LParam;
                     GalretiaCompanyName = Marshal.PtrToStringUni(str);
                 }
                 else if (m.Msg == CONFIGWIZ_EV_COMMON_NAME)
                 {
-                    IntPtr str = new IntPtr(m.LParam.ToInt32());
+                    IntPtr str = m.LParam;
                     CertCommonName = Marshal.PtrToStringUni(str);
                 }
                 else if (m.Msg == CONFIGWIZ_PROGRESS)

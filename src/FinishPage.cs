@@ -122,13 +122,15 @@ namespace ConfigurationWizard
                 // value is absent, the chain throws and the catch below skips the RunOnce entry.
                 string keyDaz = @"Software\Obrotro\Dazzle";
 
-                RegistryKey registryKey = Registry.CurrentUser.CreateSubKey(subKeyBase);
-                RegistryKey rkDaz = Registry.LocalMachine.OpenSubKey(keyDaz);
-                string value = (string)rkDaz.GetValue("Launcher");
-                // Appends the flag so the self-service app opens straight to the app picker when
-                // RunOnce fires at the next logon of this user.
-                value += @" -showAppPicker";
-                registryKey.SetValue("SelfService.exe", value);
+                using (RegistryKey registryKey = Registry.CurrentUser.CreateSubKey(subKeyBase))
+                using (RegistryKey rkDaz = Registry.LocalMachine.OpenSubKey(keyDaz))
+                {
+                    string value = (string)rkDaz.GetValue("Launcher");
+                    // Appends the flag so the self-service app opens straight to the app picker when
+                    // RunOnce fires at the next logon of this user.
+                    value += @" -showAppPicker";
+                    registryKey.SetValue("SelfService.exe", value);
+                }
             }
             catch (Exception ex)
             {

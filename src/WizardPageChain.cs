@@ -99,7 +99,7 @@ namespace ConfigurationWizard
         /// </summary>
         public bool GoNext()
         {
-            if(Count < 1 && Count ==currentpageIndex)
+            if(Count < 1 || Count - 1 ==currentpageIndex)
             {
                 return false;
             }

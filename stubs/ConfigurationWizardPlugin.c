@@ -145,9 +145,9 @@ static void add_account(const struct account *account)
         trusted[trusted_count++] = *account;
 }
 
-/* The wizard reads lParam as 32 bits, so the text it points at lies below 2 GiB, in an area mapped
- * low once. Each text is kept until the area comes round again: the wizard reads it after the post
- * returns. Called with the lock held. */
+/* A posted message crosses X as a ClientMessage of signed 32-bit items, so the text that lParam
+ * points at lies below 2 GiB, in an area mapped low once. Each text is kept until the area comes
+ * round again: the wizard reads it after the post returns. Called with the lock held. */
 static intptr_t low_utf16(const char *text)
 {
     static uint16_t *area;

@@ -1,3 +1,6 @@
+using System;
+using System.Reflection;
+using System.Runtime.InteropServices;
 using System.Windows.Forms;
 using ConfigurationWizard.Resource;
 using Microsoft.Win32;
@@ -10,8 +13,11 @@ namespace ConfigurationWizard.Tests
         private const int CONFIGWIZ_CLOSE = 1224;
         private const int CONFIGWIZ_UNREGISTER = 1226;
         private const int CONFIGWIZ_PROGRESS = 1228;
+        private const int CONFIGWIZ_RESPONSE = 1229;
         private const int CONFIGWIZ_REBOOT_REQUIRED = 1230;
+        private const int CONFIGWIZ_COMPANY_NAME = 1231;
         private const int CONFIGWIZ_UPDATER_ERROR = 1232;
+        private const int CONFIGWIZ_EV_COMMON_NAME = 1233;
 
         [Fact]
         public void CancelClosesAndTurnsFirstUseOff()
@@ -53,6 +59,30 @@ namespace ConfigurationWizard.Tests
             }
         }
 
+        /// <summary>
+        /// The client's texts lie wherever its heap is: in a 64-bit process, above 4 GiB. The stand-in's
+        /// posts cross X in 32 bits, so these go straight to the window procedure.
+        /// </summary>
+        [Fact]
+        public void ReceiverTextsAreReadAtAnyAddress()
+        {
+            MethodInfo wndProc = typeof(Control).GetMethod("WndProc", BindingFlags.NonPublic | BindingFlags.Instance);
+            using (ConfiggurationWizBase wizard = Wizard.Open())
+            {
+                foreach (var posted in new[] { Tuple.Create(CONFIGWIZ_RESPONSE, "one:One Store:The only store"),
+                    Tuple.Create(CONFIGWIZ_COMPANY_NAME, "Example Company"), Tuple.Create(CONFIGWIZ_EV_COMMON_NAME, "store.example.com") })
+                {
+                    IntPtr text = Marshal.StringToHGlobalUni(posted.Item2);
+                    Assert.True(text.ToInt64() > uint.MaxValue);
+                    wndProc.Invoke(wizard, new object[] { Message.Create(wizard.Handle, posted.Item1, IntPtr.Zero, text) });
+                    Marshal.FreeHGlobal(text);
+                }
+                Assert.Equal("one", wizard.selectedAccount.id);
+                Assert.Equal("Example Company", wizard.GalretiaCompanyName);
+                Assert.Equal("store.example.com", wizard.CertCommonName);
+            }
+        }
+
         [Fact]
         public void ProgressMovesTheBarAndCompletesThePage()
         {
@@ -68,6 +98,10 @@ namespace ConfigurationWizard.Tests
                 Wizard.Post(wizard, CONFIGWIZ_PROGRESS, 100);
                 Assert.True(Wizard.PumpUntil(() => Wizard.CurrentPage(wizard) == WizardPageType.Finish));
                 Assert.Equal(100, bar.Value);
+
+                // Next on the last page has no page to show, so the wizard closes.
+                wizard.NextPage();
+                Assert.True(wizard.IsDisposed);
             }
         }
 
