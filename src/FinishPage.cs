@@ -26,7 +26,6 @@ namespace ConfigurationWizard
         public void InitPage()
         {
             InitializeComponent();
-            this.Size = this.Size;
             this.BackColor = FirstPage.PanelBackCol;
         }
 
