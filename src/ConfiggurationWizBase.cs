@@ -244,7 +244,7 @@ namespace ConfigurationWizard
                 Receiver.TrustAccount(selectedAccount.id, true);
                 StringBuilder CurrentAccountName = new StringBuilder(256);
                 Receiver.GetPrimaryStore(CurrentAccountName, 256);
-                isPrimaryAccountAdded = (String.Compare(CurrentAccountName.ToString(), name.ToString(), true) == 0) ? false : true;
+                isPrimaryAccountAdded = String.Compare(CurrentAccountName.ToString(), name.ToString(), true) != 0;
 
                 Trace.WriteLine("Primary account added is " + isPrimaryAccountAdded.ToString());
 
@@ -326,7 +326,7 @@ namespace ConfigurationWizard
 
             // The chain starts at index 0 (Installer), so this first GoNext shows the next page
             // that is not skipped.
-            bool result =PageChain.GoNext();
+            PageChain.GoNext();
             Trace.WriteLine(DateTime.UtcNow.ToString("HH:mm:ss:fff") + ": AddAccount_Render");
            
         }
@@ -406,13 +406,11 @@ namespace ConfigurationWizard
 
                 else if (m.Msg == CONFIGWIZ_COMPANY_NAME)
                 {
-                    IntPtr str = m.LParam;
-                    GalretiaCompanyName = Marshal.PtrToStringUni(str);
+                    GalretiaCompanyName = Marshal.PtrToStringUni(m.LParam);
                 }
                 else if (m.Msg == CONFIGWIZ_EV_COMMON_NAME)
                 {
-                    IntPtr str = m.LParam;
-                    CertCommonName = Marshal.PtrToStringUni(str);
+                    CertCommonName = Marshal.PtrToStringUni(m.LParam);
                 }
                 else if (m.Msg == CONFIGWIZ_PROGRESS)
                 { 
