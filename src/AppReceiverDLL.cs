@@ -51,7 +51,7 @@ namespace ConfigurationWizard
 		/// </summary>
 		[DllImport("ConfigurationWizardPlugin.dll")]
 		[return: MarshalAs(UnmanagedType.I1)]
-		internal static extern bool TrustAccount([MarshalAs(UnmanagedType.LPWStr), In] string accIdll, bool option);
+		internal static extern bool TrustAccount([MarshalAs(UnmanagedType.LPWStr), In] string accountId, bool option);
 		[DllImport("ConfigurationWizardPlugin.dll")]
 		[return: MarshalAs(UnmanagedType.I1)]
 		internal static extern bool SetUpdaterProgress(int status);
@@ -61,14 +61,14 @@ namespace ConfigurationWizard
 		/// </summary>
 		[DllImport("ConfigurationWizardPlugin.dll")]
 		[return: MarshalAs(UnmanagedType.BStr)]
-		internal static extern string GetPluginsForAccount([MarshalAs(UnmanagedType.LPWStr), In] string accIdll);
+		internal static extern string GetPluginsForAccount([MarshalAs(UnmanagedType.LPWStr), In] string accountId);
 		/// <summary>
 		/// U4 keeps the four-byte width of the native return, and the value is read into a signed
 		/// int.
 		/// </summary>
 		[DllImport("ConfigurationWizardPlugin.dll")]
 		[return: MarshalAs(UnmanagedType.U4)]
-		internal static extern int GetUpdaterServiceTypeForAccount([MarshalAs(UnmanagedType.LPWStr), In] string accIdll);
+		internal static extern int GetUpdaterServiceTypeForAccount([MarshalAs(UnmanagedType.LPWStr), In] string accountId);
 		[DllImport("ConfigurationWizardPlugin.dll")]
 		[return: MarshalAs(UnmanagedType.I1)]
 		internal static extern bool SendNotificationToClients();
@@ -124,11 +124,8 @@ namespace ConfigurationWizard
 		INTERACTIONNOTALLOWED,  /* Interaction is not permitted.                                     */
 		LOGONNOTALLOWED,        /* Policy setting does not allow user logon.                         */
 		NOSUITABLELOGONPROTOCOL, /* Policy setting requires a different logon                        */
-		/// <summary>
-		/// AUTHSERVERERROR is declared on this line, after the comment, so it is still a member and
-		/// takes value 29. Moving it behind the comment would shift every later code by one.
-		/// </summary>
-		DISALLOWEDBYSECURITYPOLICY,  /* Policy setting does not allow connection.                    */        AUTHSERVERERROR,            /* Authentication server error                                   */
+		DISALLOWEDBYSECURITYPOLICY,  /* Policy setting does not allow connection.                    */
+		AUTHSERVERERROR,            /* Authentication server error                                   */
 		REPORTEDRESPONSEUNRECOGNIZED, /* Unable to parse Resources List after several attempts       */
 		VPNNOTPOSSIBLE,           /* creation of PNA data connection not possible                    */
 		OUTOFLICENSES,            /* license allocation for the vpn session is not possible          */
